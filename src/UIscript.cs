@@ -59,7 +59,7 @@ public class UIscript : MonoBehaviour
 
     public void restart()
     {
-        
+        ScoreScript.score_INST.GetScoreInPrevious();
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         Time.timeScale = 1;
         panelRestart.SetActive(false);

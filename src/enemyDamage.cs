@@ -40,5 +40,8 @@ public class enemyDamage : MonoBehaviour {
 
     void pushBack(Transform pushedObject)
     {
+        // Away from the enemy, horizontally.
+        Vector2 pushDirection = new Vector2(Mathf.Sign(pushedObject.position.x - transform.position.x), 0f);
+        pushedObject.GetComponent<Rigidbody2D>().AddForce(pushDirection * pushbackForce, ForceMode2D.Impulse);
     }
 }

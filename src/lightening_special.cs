@@ -84,7 +84,7 @@ public class lightening_special : MonoBehaviour
             {
                 enemyHealth obj = col.GetComponent<enemyHealth>();
                 if(obj != null)
-                    obj.addDamage(damageOnEnemy);
+                    obj.addDamage(damageOnBat);
                 hitCounter++;
             }
             

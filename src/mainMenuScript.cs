@@ -66,7 +66,7 @@ public class mainMenuScript : MonoBehaviour
     
     /// <summary>
     /// Starting inventory: two of each charm, each category's selection and index, 50 max health, 3
-    /// blade power and full sound.
+    /// blade power, full sound and the first level unlocked.
     /// </summary>
     public void InitializePrefs()
     {
@@ -88,6 +88,7 @@ public class mainMenuScript : MonoBehaviour
 
         PlayerPrefs.SetInt("extraCategoryIndex",0);
         PlayerPrefs.SetFloat("sound",1f);
+        PlayerPrefs.SetInt("1.1",1);
     }
 
     public void RefreshCoinText()

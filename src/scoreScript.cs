@@ -16,6 +16,8 @@ public class ScoreScript : MonoBehaviour
     {
         score_INST = this;
         scoreText = GetComponent<Text>();
+        // The level's starting score, restored by a restart.
+        SetScoreInPrevious();
 		Debug.Log("High Score: "+PlayerPrefs.GetInt("HighScore"));
     }
 	
