@@ -25,19 +25,14 @@ namespace UnityEngine
         internal virtual void DestroyNow() => destroyed = true;
 
         /// <summary>
-        /// Clones a GameObject with its components' fields and its children; references into the
-        /// cloned hierarchy point at the clone's parts. The clone stands at the root.
+        /// Clones a GameObject with its components' fields and its children. The clone stands at the
+        /// root, with the original's own active flag.
         /// </summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            GameObject clone = ((GameObject)original).Clone(map, null);
+            GameObject clone = ((GameObject)original).Clone(null);
             clone.transform.position = position;
             clone.transform.rotation = rotation;
-            foreach (var copy in map.Values.OfType<Component>())
-                foreach (var f in copy.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (f.GetValue(copy) is object v && map.TryGetValue(v, out var to))
-                        f.SetValue(copy, to);
             clone.Wake();
             return clone;
         }
@@ -53,7 +48,6 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
         public T[] GetComponentsInChildren<T>() => gameObject.InTree<T>().ToArray();
 
         internal virtual Component Copy(GameObject to)
@@ -169,16 +163,14 @@ namespace UnityEngine
             foreach (var b in InTree<MonoBehaviour>().Where(b => !b.awoken).ToList()) { b.awoken = true; b.Call("Awake"); }
         }
 
-        internal GameObject Clone(Dictionary<object, object> map, Transform parent)
+        internal GameObject Clone(Transform parent)
         {
             var clone = new GameObject(name) { tag = tag, layer = layer, activeSelf = activeSelf };
             clone.transform.position = transform.position;
             clone.transform.rotation = transform.rotation;
             clone.transform.parent = parent;
-            map[this] = clone;
-            map[transform] = clone.transform;
-            foreach (var c in components) clone.components.Add((Component)(map[c] = c.Copy(clone)));
-            foreach (var child in transform.children) child.gameObject.Clone(map, clone.transform);
+            foreach (var c in components) clone.components.Add(c.Copy(clone));
+            foreach (var child in transform.children) child.gameObject.Clone(clone.transform);
             return clone;
         }
 
