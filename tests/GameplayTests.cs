@@ -1,4 +1,5 @@
-// The gameplay jobs (J12, J13 and J15 to J20 of the jobs list) and the rules that they rest on.
+// Gameplay: health, enemies, bosses, the lightning special, the kunai, the camera and platforms,
+// and the rules that they rest on.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,4 @@
-// The level UI's jobs (J8 to J11 and J14 of the jobs list): pause, death, continue, next level, score.
+// The level UI: pause, death, continue, next level and the score.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;

@@ -1,4 +1,4 @@
-// The main menu's jobs (J1 to J7 of the jobs list) and the rules that they rest on.
+// The main menu and the rules that it rests on.
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
