@@ -55,19 +55,19 @@ public class bossLittleEnemyGenerator : MonoBehaviour {
     void createRightToLeft(GameObject pos)
     {
 
-        GameObject instantiate = (GameObject)Instantiate(RightToLeftEnemy, pos.transform.position, pos.transform.rotation);
+        Instantiate(RightToLeftEnemy, pos.transform.position, pos.transform.rotation);
     }
     void createLeftToRight(GameObject pos)
     {
 
-        GameObject instantiate = (GameObject)Instantiate(LeftToRightEnemy, pos.transform.position, pos.transform.rotation);
+        Instantiate(LeftToRightEnemy, pos.transform.position, pos.transform.rotation);
     }
 
 	void CreateLeftPortal(GameObject pos)
 	{
     	leftPortalInst = (GameObject)Instantiate(leftPortal, pos.transform.position, pos.transform.rotation);
 
-        Animator charAnim = (Animator)leftPortalInst.GetComponentInChildren<Animator>();
+        Animator charAnim = leftPortalInst.GetComponentInChildren<Animator>();
         charAnim.SetTrigger("isPortal");
         // Portals live 4 seconds, i.e. 2 seconds past the enemy spawn. The same applies to the
         // right portal.
@@ -78,7 +78,7 @@ public class bossLittleEnemyGenerator : MonoBehaviour {
 	void CreateRightPortal(GameObject pos)
 	{
     	rightPortalInst = (GameObject)Instantiate(rightPortal, pos.transform.position, pos.transform.rotation);
-        Animator charAnim = (Animator)rightPortalInst.GetComponentInChildren<Animator>();
+        Animator charAnim = rightPortalInst.GetComponentInChildren<Animator>();
         charAnim.SetTrigger("isPortal");
         Destroy(rightPortalInst, 4f);
 

@@ -148,7 +148,7 @@ public class mainMenuScript : MonoBehaviour
         start_panel.SetActive(false);
         // Set false, then true 0.1 seconds later, so the open animation replays on every visit.
         ShopAnimator.SetBool("isShopOpened", false);
-        base.Invoke("shopAnimDelay", 0.1f);
+        Invoke("shopAnimDelay", 0.1f);
     }
 
     public void shopAnimDelay()
