@@ -12,7 +12,7 @@ public class bossInstantiate : MonoBehaviour
     public GameObject child1;
     public GameObject child2;
     public GameObject child3;
-    private GameObject instantiate;
+    private GameObject currentBoss;
     public int bossCount;
     public bool bossDead1;
     public bool boss2created;
@@ -34,7 +34,7 @@ public class bossInstantiate : MonoBehaviour
         {
             // A destroyed GameObject compares equal to null in Unity, which is how a boss death is
             // detected.
-            if (instantiate == null)
+            if (currentBoss == null)
             {
                 // Boss two appears 1 second later; the state moves on now so this is scheduled
                 // only once.
@@ -45,7 +45,7 @@ public class bossInstantiate : MonoBehaviour
         }
         else if (bossCount == 2)
         {
-            if (instantiate == null)
+            if (currentBoss == null)
             {
                 // During that 1 second the reference still holds the destroyed boss one; this flag
                 // stops state 2 from advancing before boss two exists.
@@ -63,18 +63,18 @@ public class bossInstantiate : MonoBehaviour
 
     public void boss1Instatniate()
     {
-        instantiate = (GameObject)Instantiate(Boss1, transform.position, transform.rotation);
-        instantiate.SetActive(true);
+        currentBoss = (GameObject)Instantiate(Boss1, transform.position, transform.rotation);
+        currentBoss.SetActive(true);
     }
     public void boss2Instatniate()
     {
-        instantiate = (GameObject)Instantiate(Boss2, transform.position, transform.rotation);
+        currentBoss = (GameObject)Instantiate(Boss2, transform.position, transform.rotation);
         boss2created = true;
-        instantiate.SetActive(true);
+        currentBoss.SetActive(true);
     }
     public void boss3Instatniate()
     {
-        instantiate = (GameObject)Instantiate(Boss3, transform.position, transform.rotation);
-        instantiate.SetActive(true);
+        currentBoss = (GameObject)Instantiate(Boss3, transform.position, transform.rotation);
+        currentBoss.SetActive(true);
     }
 }

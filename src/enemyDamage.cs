@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class enemyDamage : MonoBehaviour {
 
-    private float check;
+    private float totalDamage;
 	public float damage;
 
     public float damageRate;
@@ -32,8 +32,8 @@ public class enemyDamage : MonoBehaviour {
 			playerhe.addDamage(damage);
             // E.g. damageRate 1 and a hit at 3.2 s means no further damage before 4.2 s.
             nextDamage = Time.time + damageRate;
-            check += damage;
-            Debug.Log("player hit .........."+check);
+            totalDamage += damage;
+            Debug.Log("player hit .........."+totalDamage);
             pushBack(col.transform);
         }
 	}

@@ -36,7 +36,7 @@ public class mainMenuScript : MonoBehaviour
     public GameObject shop_panel;
     public Image loadingMeter;
     public GameObject[] worlds;
-    int c;
+    int soundPresses;
     /// <summary>
     /// World i opens only when the pref keyed worldsName[i] is 1, e.g. world 1 checks "1.2".
     /// </summary>
@@ -274,16 +274,16 @@ public class mainMenuScript : MonoBehaviour
 
     public void toggleSound()
     {
-        // c starts at 0 on each menu load: odd presses mute, even presses restore, so the first
-        // press always mutes.
-        c++;
+        // soundPresses starts at 0 on each menu load: odd presses mute, even presses restore, so the
+        // first press always mutes.
+        soundPresses++;
         SoundButton.GetComponent<Image>().sprite = SoundOff;
         AudioListener.volume = 0;
-        if(c>1)
+        if(soundPresses>1)
         {
             AudioListener.volume = 1;
             SoundButton.GetComponent<Image>().sprite = SoundOn;
-            c = 0;
+            soundPresses = 0;
         }
         // Saved so UIscript applies the same volume in levels.
         PlayerPrefs.SetFloat("sound",AudioListener.volume);
